@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Achievement and leaderboard IDs for the Play Games plugin; the order of the members has no
+/// meaning.
+/// </summary>
+public static class GPGSIds {
+	public const string achievement_3 = "ACHIEVEMENT_3_ID";
+	public const string achievement_4 = "ACHIEVEMENT_4_ID";
+	public const string achievement_5 = "ACHIEVEMENT_5_ID";
+	public const string achievement_6 = "ACHIEVEMENT_6_ID";
+	public const string achievement_7 = "ACHIEVEMENT_7_ID";
+	public const string achievement_8 = "ACHIEVEMENT_8_ID";
+	public const string achievement_9 = "ACHIEVEMENT_9_ID";
+	public const string leaderboard_best_score_2 = "LEADERBOARD_BEST_SCORE_2_ID";
+	public const string achievement_10 = "ACHIEVEMENT_10_ID";
+	public const string leaderboard_best_score = "LEADERBOARD_BEST_SCORE_ID";
+	public const string achievement_1 = "ACHIEVEMENT_1_ID";
+	public const string achievement_2 = "ACHIEVEMENT_2_ID";
+}

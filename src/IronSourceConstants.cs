@@ -1,0 +1,18 @@
+using System;
+
+/// <summary>
+/// Numbering starts at 1, so default(0) matches no banner size.
+/// </summary>
+public enum IronSourceBannerSize {
+	BANNER = 1,
+	LARGE_BANNER = 2,
+	RECTANGLE_BANNER = 3,
+	[Obsolete]
+	TABLET_BANNER = 4,
+	SMART_BANNER = 5,
+}
+
+public enum IronSourceBannerPosition {
+	TOP = 1,
+	BOTTOM = 2
+}
