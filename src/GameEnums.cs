@@ -1,9 +1,25 @@
 using UnityEngine;
-using UnityEngine.Purchasing;
-using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using Facebook.Unity;
+
+/// <summary>
+/// PlayerPrefs keys and the page indexes of UIHandlerBase.
+/// </summary>
+public static class GameEnums
+{
+    public const string helpShowed = "helpShowed";
+    public const string levelsCompleted = "levelsCompleted";
+    public const string charactersBought = "charactersBought";
+
+    /// <summary>
+    /// The Menu scene's pages, then the level scene's.
+    /// </summary>
+    public static class Pages
+    {
+        public const int Menu = 0, Levels = 1, Vehicles = 2;
+        public const int Game = 0, Pause = 1, LevelComplete = 2, Retry = 3;
+    }
+}
 
 public enum CONTROLS
 {

@@ -15,7 +15,7 @@ public class ObjectTrigger : MonoBehaviour {
     void OnTriggerEnter2D(Collider2D cold)
     {
         // Only layer 8 starts smoke, and only on smoke triggers.
-        if (_type == objectTriggerType.smokeTrigger && cold.gameObject.layer == 8)
+        if (_type == objectTriggerType.colorSmoke && cold.gameObject.layer == 8)
         {
             CarRotationCalc.Instance.EmitColorSmoke();
             Debug.Log("--trigger " + name);
