@@ -417,7 +417,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = dt;
             Time.now += dt;
-            foreach (var m in Live().Where(m => !m.started))
+            foreach (var m in Live().Where(m => m.live && m.enabled && !m.started))
             {
                 m.started = true;
                 Send(m, "Start");
@@ -428,13 +428,10 @@ namespace UnityEngine
                 body.Step(dt);
             }
             Each("Update");
+            // A coroutine ends with its object, or when it runs out.
             foreach (var c in coroutines.ToList())
             {
-                if (!c.owner || !c.owner.gameObject.activeInHierarchy)
-                {
-                    coroutines.Remove(c);
-                }
-                else if (c.frame < frame && Time.now >= c.resumeAt && !Resume(c))
+                if (!c.owner || !c.owner.gameObject.activeInHierarchy || (c.frame < frame && Time.now >= c.resumeAt && !Resume(c)))
                 {
                     coroutines.Remove(c);
                 }
@@ -448,7 +445,9 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(m => m.live && m.enabled).ToList();
+        // The behaviours on active objects at the start of a phase; each is checked again when its
+        // turn comes, since an earlier one may have turned it off.
+        static List<MonoBehaviour> Live() => objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
         static void Each(string message)
         {
             foreach (var m in Live().Where(m => m.live && m.enabled))
