@@ -90,6 +90,7 @@ public static class Program
             Rigidbody2D r => $"; body {r.bodyType} simulated {r.simulated} velocity {r.velocity}",
             Renderer r => "; texture offsets " + string.Join(" ", r.materials.Select(m => m.mainTextureOffset)),
             WheelCollider wc => $"; motor torque {wc.motorTorque}",
+            Reporter log => $"; log viewer {log.logs.Count} messages, {log.shown} shown",
             Behaviour h => $"; {h.GetType().Name} enabled {h.enabled}",
             _ => ""
         }));
