@@ -186,7 +186,12 @@ namespace UnityEngine
         /// </summary>
         public void SendMessage(string methodName, object value = null)
         {
-            if (components.OfType<MonoBehaviour>().ToList().Count(m => Engine.Send(m, methodName, value)) == 0)
+            bool received = false;
+            foreach (var m in components.OfType<MonoBehaviour>().ToList())
+            {
+                received |= Engine.Send(m, methodName, value);
+            }
+            if (!received)
             {
                 Debug.Log("SendMessage " + methodName + " has no receiver!");
             }
