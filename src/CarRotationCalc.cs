@@ -34,6 +34,7 @@ public class CarRotationCalc : MonoBehaviour {
         if (_truck.isGrounded )
         {
             beforeAngle = (int)transform.eulerAngles.z;
+            totalRotations = 0;
             // The stunt button is usable only while airborne.
             MobileControls.instance.stuntsBtn.enabled = false;
 
@@ -41,8 +42,11 @@ public class CarRotationCalc : MonoBehaviour {
         }
         else
         {
-            if (Mathf.RoundToInt(transform.eulerAngles.z + beforeAngle - beforeAngle) / 360 == 1 ||
-                Mathf.RoundToInt(transform.eulerAngles.z + beforeAngle - beforeAngle) / 360 == -1) { 
+            totalRotations += Mathf.RoundToInt(Mathf.DeltaAngle(beforeAngle, (int)transform.eulerAngles.z));
+            beforeAngle = (int)transform.eulerAngles.z;
+            if (totalRotations / 360 == 1 ||
+                totalRotations / 360 == -1) { 
+                totalRotations %= 360;
           totalFilps++;
                 Debug.Log("********** flip completed" + totalFilps);
             }

@@ -80,6 +80,7 @@ namespace UnityEngine
         public static float Clamp01(float value) => Math.Clamp(value, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static int RoundToInt(float f) => (int)Math.Round(f);
+        public static float DeltaAngle(float current, float target) => (float)Math.IEEERemainder(target - current, 360);
     }
 
     public struct Color

@@ -67,12 +67,23 @@ public class PropTests : GameTest
         Run($"{truck.name} OnCollisionExit2D", "wait 0.05");
         Assert.True(stunt.enabled);
         Assert.DoesNotContain(log, l => l.Contains("flip completed"));
-        truck.transform.eulerAngles = new Vector3(0, 0, 359.7f);
-        Run("wait 0.02");
-        Assert.Contains(log, l => l.Contains("flip completed"));
+        Turn(90, 180, 270, 359.7f, 0, 0, 270, 180, 90, 0, 270);
+        Assert.Equal(2, log.FindAll(l => l.Contains("flip completed")).Count);
+        Run($"{truck.name} OnCollisionEnter2D", "wait 0.05", $"{truck.name} OnCollisionExit2D");
+        Turn(180, 90, 0);
+        Assert.Equal(2, log.FindAll(l => l.Contains("flip completed")).Count);
 
         Run("UI PauseGame", $"{truck.name} OnCollisionEnter2D", "wait 0.05");
         Assert.True(stunt.enabled);
+    }
+
+    void Turn(params float[] angles)
+    {
+        foreach (var z in angles)
+        {
+            truck.transform.eulerAngles = new Vector3(0, 0, z);
+            Run("wait 0.02");
+        }
     }
 
     [Fact]
