@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class aa : MonoBehaviour
+public class WheelMotor : MonoBehaviour
 {
   [SerializeField]
   WheelCollider  wc;
