@@ -74,7 +74,7 @@ public class GameManager : MonoBehaviour {
 
 
         
-        UIHandlerBase.StartPageIndex = 0;
+        UIHandlerBase.StartPageIndex = GameEnums.Pages.Game;
 
         if (GameObject.Find("LoadingCanvas"))
         {
@@ -181,7 +181,7 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	public void Contiue()
     {
-        UIHandlerBase.Instance.ShowPage(0);
+        UIHandlerBase.Instance.ShowPage(GameEnums.Pages.Game);
         CarRotationCalc.Instance.ResetPlayerSafe();
         Destroy(_mainCar);
         CreatePlayer();
@@ -222,7 +222,7 @@ public class GameManager : MonoBehaviour {
         isPause = true;
 
         // The result page appears after 3 s and the finish effect after 1 s.
-        UIHandlerBase.Instance.ShowPage(2, 3f);
+        UIHandlerBase.Instance.ShowPage(GameEnums.Pages.LevelComplete, 3f);
         CamFollow2D.instance.follow = false;
         StartCoroutine(lcEffects());
 

@@ -168,7 +168,7 @@ public class UpgradeHandler : MonoBehaviour
 		// LoadScene takes effect on the next frame, so the start page index is set before the new
 		// scene runs.
 		SceneManager.LoadScene ("All Levels");
-		UIHandlerBase.StartPageIndex = 0;
+		UIHandlerBase.StartPageIndex = GameEnums.Pages.Game;
 	
     }
 
