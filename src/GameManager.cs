@@ -79,7 +79,7 @@ public class GameManager : MonoBehaviour {
         if (GameObject.Find("LoadingCanvas"))
         {
 
-            Destroy(GameObject.Find("LoadingCanvas").gameObject);
+            Destroy(GameObject.Find("LoadingCanvas"));
         }
     }
 

@@ -29,15 +29,13 @@ public class Rotate : MonoBehaviour
         if (isRotate)
         {
             Rot = transform.localEulerAngles;
-            {
-                Rot.y += speed;
-            }
+            Rot.y += speed;
             transform.localEulerAngles = Rot;
         }
         else
         {
             // Otherwise turns about the chosen axis at speed degrees per second.
-            switch ((myEnum)_myAxis)
+            switch (_myAxis)
             {
                 case myEnum.x:
                     transform.Rotate(Vector3.right * speed * Time.deltaTime);
