@@ -21,7 +21,7 @@ public class UpgradeHandler : MonoBehaviour
     [SerializeField] Text carnameTxt;
 
     /// <summary>
-    /// Read by selectedBike, which only ranges from 0 to totalBikes, so only the first six prices
+    /// Read by selectedBike, which only ranges from 0 to lastBike, so only the first six prices
     /// are ever shown.
     /// </summary>
     int[] prices = { 100, 5000, 10000, 15000, 20000, 25000, 30000, 40000, 50000, 55000, 60000, 70000, 80000 , 85000 , 200 , 300 , 100 ,
@@ -30,16 +30,16 @@ public class UpgradeHandler : MonoBehaviour
     string[] carNames = {"RACER" , "BOLT" , "DEVIL" , "BRIMSTONE" , "FURIOSA" , "BLINK" , "FIREBRAND" };
 
     /// <summary>
-    /// These need totalBikes + 1 entries each; with totalBikes = 5, index 5 is the last one read.
+    /// These need lastBike + 1 entries each; with lastBike = 5, index 5 is the last one read.
     /// </summary>
     float[] speeds = { 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1f };
     float[] handlings = { 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1f };
     float[] suspentions = { 0.3f, 0.3f, 0.3f, 0.6f, 0.7f, 1f };
 
     /// <summary>
-    /// This is the highest selectable index, not a count: 0 to 5 gives six cars.
+    /// The highest selectable index: 0 to 5 gives six cars.
     /// </summary>
-    int totalBikes = 5;
+    int lastBike = 5;
     
 
     public bool[] unlocked;
@@ -119,7 +119,7 @@ public class UpgradeHandler : MonoBehaviour
        
         // At the ends the index does not move, e.g. 5 + 1 clamps to 5, so the same car lifts and
         // drops back.
-        selectedBike = Mathf.Clamp(selectedBike, 0, totalBikes);
+        selectedBike = Mathf.Clamp(selectedBike, 0, lastBike);
         cars[selectedBike].DOLocalMoveY(1 , 0.4f).SetDelay(0.3f);
 
         stats[0].fillAmount = speeds[selectedBike];
@@ -139,7 +139,7 @@ public class UpgradeHandler : MonoBehaviour
         cars[selectedBike].DOLocalMoveY(20, 0.3f);
         selectedBike--;
 
-        selectedBike = Mathf.Clamp(selectedBike, 0, totalBikes);
+        selectedBike = Mathf.Clamp(selectedBike, 0, lastBike);
         cars[selectedBike].DOLocalMoveY(1, 0.4f).SetDelay(0.3f);
 
         stats[0].fillAmount = speeds[selectedBike];
@@ -268,8 +268,8 @@ public class UpgradeHandler : MonoBehaviour
             prevBtn.interactable = true;
         }
 
-        // Next is disabled at totalBikes, matching the clamp in Next and Prev.
-        if (selectedBike >= totalBikes)
+        // Next is disabled at lastBike, matching the clamp in Next and Prev.
+        if (selectedBike >= lastBike)
         {
             nxtBtn.interactable = false;
         }
