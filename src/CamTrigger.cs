@@ -8,7 +8,7 @@ public class CamTrigger : MonoBehaviour {
 		
 	}
 
-    void OnTriggerEnter2D(Collider2D cold)
+    void OnTriggerEnter2D(Collider2D other)
     {
         Debug.Log(" hits cam trigger  ");
         // Disables the first 2D collider on this object or its children, so the trigger fires once

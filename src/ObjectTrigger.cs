@@ -12,10 +12,10 @@ public class ObjectTrigger : MonoBehaviour {
 		
 	}
 
-    void OnTriggerEnter2D(Collider2D cold)
+    void OnTriggerEnter2D(Collider2D other)
     {
         // Only layer 8 starts smoke, and only on smoke triggers.
-        if (_type == objectTriggerType.colorSmoke && cold.gameObject.layer == 8)
+        if (_type == objectTriggerType.colorSmoke && other.gameObject.layer == 8)
         {
             CarRotationCalc.Instance.EmitColorSmoke();
             Debug.Log("--trigger " + name);

@@ -11,7 +11,7 @@ public class RotateTrigger : MonoBehaviour {
 		
 	}
      
-    void OnTriggerEnter2D(Collider2D cold)
+    void OnTriggerEnter2D(Collider2D other)
     {
         Debug.Log(" hits trigger  ");
         // One-shot: disables the collider, then tweens the target to endVal in world rotation over
